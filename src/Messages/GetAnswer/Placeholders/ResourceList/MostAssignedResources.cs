@@ -1,0 +1,35 @@
+using System;
+using System.Linq;
+using Velvario.MPPPCL.Mpp;
+
+namespace GarnoRen.src.Messages.GetAnswer.Placeholders.ResourceList
+{
+    /// <summary>
+    /// Lists resources that have assignments, most work first.
+    /// </summary>
+    public class MostAssignedResources : AbstractResourceList
+    {
+        public override string PlaceholderName => "###MOSTASSIGNED_RESOURCES_LIST###";
+
+        protected override Resource[] GetResources()
+        {
+            // Starting from assignments means resources with no assignment never appear; each
+            // resource is kept once.
+            var results = ErixLocalBridge.LocalApp.CurrentMppFile.GetAllAssignments()
+                .Where(ra => ra.Resource != null)
+                .Select(ra => ra.Resource)
+                .Distinct()
+                .Where(resource => resource.Work != null)
+                .OrderByDescending(resource => resource.Work.Span())
+                .ThenBy(resource => resource.ID).ToArray();
+
+            return results;
+        }
+
+        protected override string GetFormattedResource(Resource resource)
+        {
+            // The name is HTML-encoded because the answer is rendered as HTML.
+            return $"{resource.Work} - {System.Net.WebUtility.HtmlEncode(resource.Name)}";
+        }
+    }
+}
