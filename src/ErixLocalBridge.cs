@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velvario.MPPPCL.src.support.Interfaces;
 using Velvario.MPPPCL.src.support.Tracking;
 using GarnoRen.src.Messages;
 using GarnoRen.src.Messages.GetAnswer;
