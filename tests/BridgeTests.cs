@@ -191,6 +191,23 @@ namespace GarnoRen.Tests
             Assert.Equal(expected, Items(Answer(new App(Schedule()), placeholder)));
         }
 
+        [Theory]
+        [InlineData("###ALL_RESOURCES_LIST###", "C:&bsol;Ann")]
+        [InlineData("###MOSTASSIGNED_RESOURCES_LIST###", "8 hrs - C:&bsol;Ann")]
+        [InlineData("###HIGHESTCOST_TASKS_LIST###", "5.00 - C:&bsol;new")]
+        public void BackslashesSurviveTheListScript(string placeholder, string expected)
+        {
+            var answer = Answer(new App(Load(new
+            {
+                Tasks = new object[] { new { UniqueID = 0, Name = "Project", Summary = true }, new { UniqueID = 1, Name = "C:\\new", Cost = 5 } },
+                Resources = new[] { new { ID = 1, Name = "C:\\Ann", Type = "WORK" } },
+                Assignments = new[] { new { TaskUniqueID = 1, ResourceID = 1, Units = 100, Work = 8 } },
+            })), placeholder);
+            // The browser reads the single-quoted literal as a JavaScript string, then as JSON.
+            var script = Regex.Unescape(Regex.Match(answer, "JSON\\.parse\\('(.*?)'\\)").Groups[1].Value);
+            Assert.Equal(expected, string.Join(", ", JObject.Parse(script)["Items"].Values<string>()));
+        }
+
         [Fact]
         public void UnsupportedPlaceholderSwapsTheWholeAnswer()
         {

@@ -101,8 +101,9 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders
 
         protected virtual string GetFormattedResource(Resource resource)
         {
-            // Names are HTML-encoded because the list is inserted as raw HTML.
-            return WebUtility.HtmlEncode(resource.Name);
+            // Names are HTML-encoded because the list is inserted as raw HTML; backslashes become
+            // entities so they survive the single-quoted JSON.parse string.
+            return WebUtility.HtmlEncode(resource.Name)?.Replace("\\", "&bsol;");
         }
 
         public override string GetValue()

@@ -28,8 +28,9 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders.ResourceList
 
         protected override string GetFormattedResource(Resource resource)
         {
-            // The name is HTML-encoded because the answer is rendered as HTML.
-            return $"{resource.Work} - {System.Net.WebUtility.HtmlEncode(resource.Name)}";
+            // The name is HTML-encoded because the answer is rendered as HTML; backslashes become
+            // entities, as in the base formatter.
+            return $"{resource.Work} - {System.Net.WebUtility.HtmlEncode(resource.Name)}".Replace("\\", "&bsol;");
         }
     }
 }

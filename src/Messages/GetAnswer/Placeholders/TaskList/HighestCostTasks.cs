@@ -19,9 +19,9 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders.TaskList
 
         protected override string GetFormattedTask(Task task)
         {
-            // Cost and name are encoded together; backslashes are not converted here, unlike the
-            // base formatter.
-            return WebUtility.HtmlEncode(string.Format("{0} - {1}", task.Cost.ToString(), task.Name));
+            // Cost and name are encoded together; backslashes become entities, as in the base
+            // formatter.
+            return WebUtility.HtmlEncode(string.Format("{0} - {1}", task.Cost.ToString(), task.Name)).Replace("\\", "&bsol;");
         }
     }
 }
