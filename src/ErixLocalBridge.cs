@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Velvario.MPPPCL.src.support.Tracking;
 using GarnoRen.src.Messages;
-using GarnoRen.src.Messages.GetAnswer;
 using Newtonsoft.Json.Linq;
 
 namespace GarnoRen.src

@@ -1,5 +1,3 @@
-using Velvario.MPPPCL.src.support.Tracking;
-using GarnoRen.src.Exceptions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text.RegularExpressions;
-using Velvario.MPPPCL.Mpp;
 using Velvario.MPPPCL.src.support.Tracking;
 using GarnoRen.src.Exceptions;
 using GarnoRen.src.Messages.GetAnswer.Placeholders;

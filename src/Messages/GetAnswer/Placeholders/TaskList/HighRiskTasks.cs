@@ -1,6 +1,5 @@
 using System.Linq;
 using Velvario.MPPPCL.Mpp;
-using Velvario.MPPPCL.src.support.Tracking;
 using GarnoRen.src.Exceptions;
 
 namespace GarnoRen.src.Messages.GetAnswer.Placeholders.TaskList
