@@ -74,8 +74,7 @@ namespace GarnoRen.src
             indexOf = indexOf + LocalBridgeUrlPrefix.Length;
             // The remainder is unescaped and plus signs become spaces before parsing, so a literal
             // plus in the JSON text is lost.
-            var message = JObject.Parse(Uri.UnescapeDataString(url.Substring(indexOf)).Replace('+', ' '));
-            return message;
+            return JObject.Parse(Uri.UnescapeDataString(url.Substring(indexOf)).Replace('+', ' '));
         }
 
         /// <summary>

@@ -66,8 +66,7 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders
 
         public override string GetValue()
         {
-            var value = GetMppCost();
-            return value.ToString();
+            return GetMppCost().ToString();
         }
     }
 
@@ -108,8 +107,7 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders
 
         public override string GetValue()
         {
-            var resources = GetResources();
-            return GetHtmlContent(resources);
+            return GetHtmlContent(GetResources());
         }
 
         private string GetHtmlContent(Resource[] resources)
@@ -178,8 +176,7 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders
         {
             try
             {
-                var tasks = GetTasks();
-                return GetHtmlContent(tasks);
+                return GetHtmlContent(GetTasks());
             }
             catch (NoTasksFoundForEmailException Ex)
             {

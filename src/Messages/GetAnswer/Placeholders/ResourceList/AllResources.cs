@@ -13,11 +13,9 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders.ResourceList
         protected override Resource[] GetResources()
         {
             // Resources with an empty name are skipped so blank rows are not listed.
-            var results = ErixLocalBridge.LocalApp.CurrentMppFile.GetAllResources().Cast<Resource>()
+            return ErixLocalBridge.LocalApp.CurrentMppFile.GetAllResources().Cast<Resource>()
                 .Where(resource => !resource.IsNull && !string.IsNullOrEmpty(resource.Name))
                 .OrderBy(resource => resource.ID).ToArray();
-
-            return results;
         }
     }
 }

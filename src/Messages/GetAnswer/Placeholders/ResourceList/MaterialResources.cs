@@ -13,11 +13,9 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders.ResourceList
         protected override Resource[] GetResources()
         {
             // Only MATERIAL type passes; null and unnamed resources are skipped first.
-            var results = ErixLocalBridge.LocalApp.CurrentMppFile.GetAllResources().Cast<Resource>()
+            return ErixLocalBridge.LocalApp.CurrentMppFile.GetAllResources().Cast<Resource>()
                 .Where(resource => !resource.IsNull && !string.IsNullOrEmpty(resource.Name) && resource.Type.ResourceType == MPPResourceTypeEnum.MATERIAL)
                 .OrderBy(resource => resource.ID).ToArray();
-
-            return results;
         }
     }
 }

@@ -14,15 +14,13 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders.ResourceList
         {
             // Starting from assignments means resources with no assignment never appear; each
             // resource is kept once.
-            var results = ErixLocalBridge.LocalApp.CurrentMppFile.GetAllAssignments()
+            return ErixLocalBridge.LocalApp.CurrentMppFile.GetAllAssignments()
                 .Where(ra => ra.Resource != null)
                 .Select(ra => ra.Resource)
                 .Distinct()
                 .Where(resource => resource.Work != null)
                 .OrderByDescending(resource => resource.Work.Span())
                 .ThenBy(resource => resource.ID).ToArray();
-
-            return results;
         }
 
         protected override string GetFormattedResource(Resource resource)

@@ -13,14 +13,12 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders.ResourceList
         protected override Resource[] GetResources()
         {
             // A peak of 150 against max units of 100 is listed; equal values are not.
-            var results = ErixLocalBridge.LocalApp.CurrentMppFile.GetAllAssignments()
+            return ErixLocalBridge.LocalApp.CurrentMppFile.GetAllAssignments()
                 .Where(ra => ra.Resource != null)
                 .Select(ra => ra.Resource)
                 .Distinct()
                 .Where(resource => resource.IsWork() && resource.Peak.Percent > resource.MaxUnits.Percent)
                 .OrderBy(resource => resource.ID).ToArray();
-
-            return results;
         }
     }
 }
