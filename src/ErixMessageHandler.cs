@@ -9,7 +9,7 @@ namespace GarnoRen.src
     {
         public abstract string Name { get; }
 
-        public abstract ErixMessageHandler.MessageResult Handle(JObject message);
+        public abstract MessageResult Handle(JObject message);
 
         /// <summary>
         /// Reply to a message: Id echoes the request's Id so the caller can pair replies with

@@ -10,17 +10,13 @@ namespace GarnoRen.src.Messages
     {
         protected abstract bool GetFlagValue();
 
-        public AbstractFlagMessageHandler()
-        {
-        }
-
-        public override ErixMessageHandler.MessageResult Handle(JObject message)
+        public override MessageResult Handle(JObject message)
         {
             // The Id field is required; without it this throws and the bridge returns null.
             return new FlagMessageResult(message["Id"].Value<string>(), GetFlagValue());
         }
 
-        public class FlagMessageResult : ErixMessageHandler.MessageResult
+        public class FlagMessageResult : MessageResult
         {
             public override string Id { get { return m_Id; } }
             private readonly string m_Id = null;

@@ -110,7 +110,7 @@ namespace GarnoRen.src.Messages.GetAnswer
             return false;
         }
 
-        public override ErixMessageHandler.MessageResult Handle(JObject message)
+        public override MessageResult Handle(JObject message)
         {
             var answer = string.Empty;
             var id = string.Empty;
@@ -162,7 +162,7 @@ namespace GarnoRen.src.Messages.GetAnswer
             return new GetAnswerMessageResult(id, answer);
         }
 
-        public class GetAnswerMessageResult : ErixMessageHandler.MessageResult
+        public class GetAnswerMessageResult : MessageResult
         {
             public override string Id { get { return m_Id; } }
 

@@ -32,10 +32,6 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders
     {
         protected abstract MPPDate GetMppDate();
 
-        public AbstractDatePlaceholder()
-        {
-        }
-
         public override string GetValue()
         {
             return GetFormattedDate(GetMppDate());
