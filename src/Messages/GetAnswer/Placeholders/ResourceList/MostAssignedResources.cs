@@ -25,9 +25,8 @@ namespace GarnoRen.src.Messages.GetAnswer.Placeholders.ResourceList
 
         protected override string GetFormattedResource(Resource resource)
         {
-            // The name is HTML-encoded because the answer is rendered as HTML; backslashes become
-            // entities, as in the base formatter.
-            return $"{resource.Work} - {System.Net.WebUtility.HtmlEncode(resource.Name)}".Replace("\\", "&bsol;");
+            // The work, then the name as the base formatter encodes it.
+            return $"{resource.Work} - {base.GetFormattedResource(resource)}";
         }
     }
 }
